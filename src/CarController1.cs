@@ -188,6 +188,19 @@ public class CarController1 : MonoBehaviour {
     
     public virtual void Jump ()
     {
+        // Refused while airborne or landing, as the turns are.
+        if (this.isJumping != IsJump.NotJumping) return;
+        t = 0;
+        this.isJumping = IsJump.IsJumping;
+        this.gallop.mute = true;
+        Invoke("Land", 0.5f);
+    }
+    
+    public virtual void Land ()
+    {
+        t = 0;
+        this.isJumping = IsJump.AboutToLand;
+        Invoke("ResumeGallop", 0.5f);
     }
     
     public virtual void ResumeGallop ()

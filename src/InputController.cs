@@ -88,6 +88,7 @@ public class InputController : MonoBehaviour {
 			isActive = true;
 		}
 		else if(Drag.selectedDirection == Drag.direction.UP && !isActive){
+			carController.Jump();
 			isActive = true;
 		}
 		else if(Drag.selectedDirection == Drag.direction.DOWN && !isActive){

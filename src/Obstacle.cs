@@ -31,6 +31,7 @@ public class Obstacle : MonoBehaviour {
 
 	public void Reposition(){
 		currPos = Random.Range(0,3);
+		thisTransform.position = new Vector3(pos[currPos],thisTransform.position.y,thisTransform.position.z);
 	}
 
 	public void Reposition(int exemptPos){
@@ -41,7 +42,7 @@ public class Obstacle : MonoBehaviour {
 		thisTransform.position = new Vector3(pos[currPos],thisTransform.position.y,thisTransform.position.z);
 	}
 
-	void OnTriggerEnter1(Collider coll){
+	void OnTriggerEnter(Collider coll){
 
 		if(coll.gameObject.tag == "starCone"){
 			if (transform.name == "Barrels")

@@ -43,7 +43,7 @@ public class StarCollect1 : UnityEngine.MonoBehaviour
     {
         stars = 0;
         starsRequired += 3;
-        multiplierGUI.text = RuntimeServices.op_Addition("x ", multiplier.ToString());
+        multiplierGUI.text = RuntimeServices.op_Addition("x ", Progress.instance.GetMultiplier().ToString());
         starBurst.Emit();
     }
     public virtual void Main()
