@@ -92,6 +92,6 @@ public class CarController : MonoBehaviour {
 	IEnumerator HideGUI(){
 
 		yield return new WaitForSeconds(1.5f);
-		TapToStart.SetActive(true);
+		TapToStart.SetActive(false);
 	}
 }

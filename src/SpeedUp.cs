@@ -14,7 +14,7 @@ public class SpeedUp : MonoBehaviour {
 		// First placed 25000 to 29999 units ahead, in a random lane.
 		transform.position = new Vector3(pos[Random.Range(0,3)],22,transform.position.z+Random.Range(25000,30000));
 		cc = GameObject.FindGameObjectWithTag ("player").GetComponent(typeof(CarController)) as CarController;
-		dir = (int)transform.position.x;
+		dir = System.Array.IndexOf(pos, transform.position.x);
 
 	}
 
@@ -55,7 +55,7 @@ public class SpeedUp : MonoBehaviour {
 		// Once behind the destroyer, respawns 40000 to 59999 units ahead.
 		if(!(transform.position.z >= destroyer.position.z)){
 			transform.position = new Vector3(pos[Random.Range(0,3)],22,destroyer.position.z+Random.Range(40000,60000));
-			dir = (int)transform.position.x;
+			dir = System.Array.IndexOf(pos, transform.position.x);
 		}
 	}
 }

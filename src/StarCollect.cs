@@ -28,9 +28,9 @@ public class StarCollect : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(grow){
-			// A full bar resets the count and raises the multiplier by 1. Each later fill needs 3
-			// more stars.
-			if(starsBar.localScale.y >= starsGUIRatio){
+			// Reaching starsRequired empties the bar, resets the count and raises the multiplier by 1.
+			// Each later fill needs 3 more stars.
+			if(stars >= starsRequired){
 				stars = 0;
 				valToAdd = 0;
 				starsBar.localScale = new Vector3(starsBar.localScale.x,0,starsBar.localScale.z);
@@ -40,8 +40,8 @@ public class StarCollect : MonoBehaviour {
 				starBurst.Emit();
 			}
 			else{
-				// The bar only animates while grow is set, which lasts 0.6 seconds after each
-				// star.
+				// The bar only animates while grow is set, which lasts until 0.6 seconds after the
+				// latest star.
 				float a = Mathf.Lerp(starsBar.localScale.y, valToAdd, 4*Time.deltaTime);
 				starsBar.localScale = new Vector3(starsBar.localScale.x,a,starsBar.localScale.z);
 				float b = Mathf.Clamp(starsBar.localScale.y, 0, starsGUIRatio);
@@ -68,10 +68,13 @@ public class StarCollect : MonoBehaviour {
 
 	public IEnumerator UpdateGUI(){
 		grow = true;
+		int collected = totalStars;
 		valToAdd = (starsGUIRatio*stars/starsRequired);
 		starsGUI.text = totalStars.ToString();
 		yield return new WaitForSeconds(0.6f);
-		grow = false;
+		// A later star keeps the bar growing for its own 0.6 seconds.
+		if(collected == totalStars)
+			grow = false;
 	}
 
 

@@ -45,7 +45,7 @@ public class starsControl1 : MonoBehaviour
 	}
 	
 	public virtual void FixedUpdates() {
-		if(transform.position.z < destroyer.position.z)
+		if(transform.position.z < destroyer.position.z && !IsInvoking("Reposition"))
 			Invoke("Reposition",5f);
 	}
 	

@@ -235,6 +235,7 @@ namespace UnityEngine {
 		public void InvokeRepeating(string methodName, float time, float repeatRate) {
 			PlayerLoop.invokes.Add(new PlayerLoop.Timer { owner = this, method = methodName, due = Time.time + time, rate = repeatRate });
 		}
+		public bool IsInvoking(string methodName) { return PlayerLoop.invokes.Any(timer => timer.owner == this && timer.method == methodName); }
 		public void StartCoroutine(IEnumerator routine) { PlayerLoop.Resume(new PlayerLoop.Routine { owner = this, body = routine }); }
 	}
 

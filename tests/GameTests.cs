@@ -166,6 +166,11 @@ public class GameTests {
 		barrels.position = new Vector3(0, 0, sc.starsRenderer[2].transform.position.z);
 		PlayerLoop.Frame();
 		Assert.Equal(80, Mathf.Abs(group.transform.position.x));
+		// Left behind the destroyer, the group goes 10000 ahead once, 5 s later.
+		float leftAt = horse.position.z - 1000;
+		group.transform.position = new Vector3(0, 0, leftAt);
+		Wait(5.5f);
+		Assert.Equal(leftAt + 10000, group.transform.position.z, 0);
 	}
 
 	[Fact]
