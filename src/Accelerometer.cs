@@ -15,7 +15,7 @@ public class Accelerometer : MonoBehaviour {
 		currSpeed = maxSpeed;
 		cc = gameObject.GetComponent(typeof(CarController)) as CarController;
 		// Tilt steering produces no touches, so the screen is kept from sleeping.
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 	
 	// Update is called once per frame

@@ -21,8 +21,8 @@ public class Accelerometer1 : UnityEngine.MonoBehaviour
     {
         carTransform = this.transform;
         currSpeed = maxSpeed;
-        // -1 is Unity's never-sleep value; tilt play gives no touches to keep the screen awake.
-        UnityEngine.Screen.sleepTimeout = -1;
+        // Tilt play gives no touches to keep the screen awake.
+        UnityEngine.Screen.sleepTimeout = UnityEngine.SleepTimeout.NeverSleep;
     }
     public virtual void Update()
     {
