@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using System.Collections;
 [Serializable]
 public class Results1 : UnityEngine.MonoBehaviour
@@ -40,7 +39,7 @@ public class Results1 : UnityEngine.MonoBehaviour
         ScreenController.instance.isGameOver = true;
         // The shown best is read before any update, so a new record appears only in the count-up,
         // not in this line.
-        GameOver.instance.best.text = RuntimeServices.op_Addition("BEST : ", CryptoPlayerPrefs.GetInt("highScore", 0));
+        GameOver.instance.best.text = "BEST : " + CryptoPlayerPrefs.GetInt("highScore", 0);
         // Only a strictly higher score is submitted and saved; a tie changes nothing.
         if (total > CryptoPlayerPrefs.GetInt("highScore", 0))
         {

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 [Serializable]
 public class StarCollect1 : UnityEngine.MonoBehaviour
 {
@@ -43,7 +42,7 @@ public class StarCollect1 : UnityEngine.MonoBehaviour
     {
         stars = 0;
         starsRequired += 3;
-        multiplierGUI.text = RuntimeServices.op_Addition("x ", Progress.instance.GetMultiplier().ToString());
+        multiplierGUI.text = "x " + Progress.instance.GetMultiplier().ToString();
         starBurst.Emit();
     }
     public virtual void Main()
