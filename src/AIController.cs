@@ -53,7 +53,6 @@ public class AIController : MonoBehaviour {
 
 	void FixedUpdate(){
 
-		float dt = Time.deltaTime * 10;
 		if(cc.started){
 
 			// Mathf.Lerp clamps t to 1, so a step moves at most 10 units. At 0.02 s and speed 25

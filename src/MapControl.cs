@@ -21,9 +21,6 @@ public class MapControl : MonoBehaviour {
 
 	void OnTriggerEnter(Collider coll){
 
-		CarController cc = this.cc;
-		Accelerometer accel = this.accel;
-
 		// Each pass raises both speed caps, by 3 for the car and 0.5 for tilt.
 		if(coll.name == "Car" && coll.tag == "player"){
 			StartCoroutine(ApplyMap());
@@ -59,8 +56,7 @@ public class MapControl : MonoBehaviour {
 	/// be found again after each swap.
 	/// </summary>
 	void Swap(){
-		Transform temp = null;
-		temp = next;
+		Transform temp = next;
 		next = current;
 		current = temp;
 		currEnd = current.FindChild("end");

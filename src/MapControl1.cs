@@ -20,11 +20,10 @@ public class MapControl1 : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(UnityEngine.Collider coll)
     {
-        CarController1 carCont = cc;
         if (coll.name == "Armature")
         {
             this.StartCoroutine(ApplyMap());
-            carCont.maxSpeed = carCont.maxSpeed + 3;
+            cc.maxSpeed += 3;
         }
     }
     /// <summary>
@@ -39,13 +38,11 @@ public class MapControl1 : UnityEngine.MonoBehaviour
         }
         // Places next so its origin sits at current's end marker, then moves this trigger there as
         // well.
-        float currPosZ = currEnd.position.z;
         UnityEngine.Vector3 newPos = next.position;
-        newPos.z = currPosZ;
+        newPos.z = currEnd.position.z;
         next.position = newPos;
-        float curr = currEnd.position.z;
         UnityEngine.Vector3 pos = this.transform.position;
-        pos.z = curr;
+        pos.z = currEnd.position.z;
         this.transform.position = pos;
         Swap();
     }
@@ -55,8 +52,7 @@ public class MapControl1 : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Swap()
     {
-        UnityEngine.Transform temp = default(UnityEngine.Transform);
-        temp = next;
+        UnityEngine.Transform temp = next;
         next = current;
         current = temp;
         currEnd = current.FindChild("end");

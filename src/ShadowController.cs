@@ -17,9 +17,8 @@ public class ShadowController : UnityEngine.MonoBehaviour
 		// Only x follows the target; y and z keep their own values, so the shadow stays at its own
 		// height and depth. followTarget must be assigned before the first Update, and Start must
 		// have run.
-		float targetX = this.followTarget.position.x;
 		UnityEngine.Vector3 position = this.thisTransform.position;
-		position.x = targetX;
+		position.x = this.followTarget.position.x;
 		this.thisTransform.position = position;
 	}
 	public virtual void ScaleDown(object time)

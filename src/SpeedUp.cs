@@ -34,8 +34,7 @@ public class SpeedUp : MonoBehaviour {
 			}
 			
 			dir = Mathf.Clamp(dir,0,2);
-			float tempDir2 = pos[dir];
-			transform.position = new Vector3(tempDir2,transform.position.y,transform.position.z);
+			transform.position = new Vector3(pos[dir],transform.position.y,transform.position.z);
 		}
 
 		if(coll.tag == "player"){

@@ -46,9 +46,8 @@ public class SpeedUp1 : UnityEngine.MonoBehaviour
                 }
             }
             dir = UnityEngine.Mathf.Clamp(dir, 0, 2);
-            float xValue = pos[dir];
             UnityEngine.Vector3 newPos = this.transform.position;
-            newPos.x = xValue;
+            newPos.x = pos[dir];
             this.transform.position = newPos;
         }
         else if (coll.name == "Armature")
