@@ -36,9 +36,9 @@ public class Accelerometer1 : UnityEngine.MonoBehaviour
             if (!(input.x >= -0.21f))
             {
                 float xValue = UnityEngine.Mathf.Lerp(carTransform.position.x, pos[0], UnityEngine.Time.deltaTime * speed);
-                UnityEngine.Vector3 newPos1 = carTransform.position;
-                newPos1.x = xValue;
-                carTransform.position = newPos1;
+                UnityEngine.Vector3 newPos = carTransform.position;
+                newPos.x = xValue;
+                carTransform.position = newPos;
                 // Beyond -50 the car is nearly in the left lane, so the yaw eases back toward the
                 // straight value at a third of the rate.
                 if (!(this.transform.position.x >= -50))
@@ -63,9 +63,9 @@ public class Accelerometer1 : UnityEngine.MonoBehaviour
             if (!(input.x <= 0.21f))
             {
                 float xValue = UnityEngine.Mathf.Lerp(carTransform.position.x, pos[2], UnityEngine.Time.deltaTime * speed);
-                UnityEngine.Vector3 newPos1 = carTransform.position;
-                newPos1.x = xValue;
-                carTransform.position = newPos1;
+                UnityEngine.Vector3 newPos = carTransform.position;
+                newPos.x = xValue;
+                carTransform.position = newPos;
                 if (!(this.transform.position.x <= 50))
                 {
                     float yValue = UnityEngine.Mathf.Lerp(carTransform.rotation.y, rotatePos[1], UnityEngine.Time.deltaTime * (speed / 3));
@@ -84,9 +84,9 @@ public class Accelerometer1 : UnityEngine.MonoBehaviour
             else if (input.x > -0.16f && input.x < 0.16f)
             {
                 float xValue = UnityEngine.Mathf.Lerp(carTransform.position.x, pos[1], UnityEngine.Time.deltaTime * speed);
-                UnityEngine.Vector3 newPos1 = carTransform.position;
-                newPos1.x = xValue;
-                carTransform.position = newPos1;
+                UnityEngine.Vector3 newPos = carTransform.position;
+                newPos.x = xValue;
+                carTransform.position = newPos;
                 float yValue = UnityEngine.Mathf.Lerp(carTransform.rotation.y, rotatePos[1], UnityEngine.Time.deltaTime * speed);
                 UnityEngine.Quaternion newRot = carTransform.rotation;
                 newRot.y = yValue;

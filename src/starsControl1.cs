@@ -18,9 +18,9 @@ public class starsControl1 : MonoBehaviour
 	
 	public virtual void Start() {
 		float xPos = pos[Random.Range(0,3)];
-		var pos_0 = transform.position;
-		pos_0.x = xPos;
-		transform.position = pos_0;
+		var newPos = transform.position;
+		newPos.x = xPos;
+		transform.position = newPos;
 		SetRotation();
 		InvokeRepeating("FixedUpdates",0.1f,0.1f);
 	}
@@ -56,9 +56,9 @@ public class starsControl1 : MonoBehaviour
 			star.gameObject.transform.localPosition = new Vector3(star.gameObject.transform.localPosition.x,1.084143f,star.gameObject.transform.localPosition.z);
 			star.enabled = true;
 		}
-		var pos_1 = transform.position;
-		pos_1.y = 0;
-		transform.position = pos_1;
+		var newPos = transform.position;
+		newPos.y = 0;
+		transform.position = newPos;
 		gameObject.SetActive(true);
 	}
 	
@@ -87,9 +87,9 @@ public class starsControl1 : MonoBehaviour
 			posChange = -80f;
 		else if(xPos==-50f)
 			posChange = 80f;
-		var pos_2 = transform.position;
-		pos_2.x = posChange;
-		transform.position = pos_2;
+		var newPos = transform.position;
+		newPos.x = posChange;
+		transform.position = newPos;
 		ResetStarY();
 	}
 	
